@@ -64,6 +64,15 @@ public class SpilTests
         }
     }
 
+    static CharacterScript ServérRåt()
+    {
+        CharacterScript c = Bestiller();
+        Træk(c.madValg.Name, "Tallerken");
+        Klik(c.navn);
+        TalFærdig();
+        return c;
+    }
+
     [Fact]
     public void SpilStarterSpillet()
     {
@@ -260,10 +269,7 @@ public class SpilTests
     public void DagenSlutterOgNæsteDagErSværereMedDeDødeSomGravsten()
     {
         Spil.Kør("button Spil");
-        CharacterScript c = Bestiller();
-        Træk(c.madValg.Name, "Tallerken");
-        Klik(c.navn);
-        TalFærdig();
+        CharacterScript c = ServérRåt();
         Spil.Kør("wait 60");
         Assert.Equal("Tillykke du klarede\nDag 1", Tekst("TillykkeTekst"));
         Spil.Kør("button NæsteDag");
@@ -283,10 +289,7 @@ public class SpilTests
         for (int i = 0; i < 7; i++)
         {
             Spil.Kør("move -9.5 0");
-            CharacterScript c = Bestiller();
-            Træk(c.madValg.Name, "Tallerken");
-            Klik(c.navn);
-            TalFærdig();
+            ServérRåt();
         }
         Spil.Kør("wait 0.1");
         Assert.Equal("Score\n-280", Tekst("SlutScore"));
