@@ -179,23 +179,26 @@ public class SpilTests
         Assert.False(Find<MouseObject>("Mus").holdingFood);
     }
 
-    [Fact]
-    public void TilberedtMadAnrettesOgServeres()
+    [Theory]
+    [InlineData(-0.5f)]
+    [InlineData(0f)]
+    [InlineData(0.5f)]
+    public void TilberedtMadAnrettesOgServeres(float fraPerfekt)
     {
         Spil.Kør("button Spil");
         CharacterScript c = Bestiller();
         Mad mad = c.madValg;
-        Anret(mad.Name, mad.perfectTemp);
+        Anret(mad.Name, mad.perfectTemp + fraPerfekt * (fraPerfekt < 0 ? mad.perfectTemp - mad.rawMaxTemp : mad.maxTemp - mad.perfectTemp));
         Assert.Equal(0, GameObject.Find("Disk").transform.position.x);
         Assert.Equal(mad.Name, Find<SpriteRenderer>("MadPåTallerken").sprite.name);
         int tid = Manager.secondsLeft;
         Spil.Kør("wait 2");
         Assert.Equal(tid, Manager.secondsLeft);
-        float grader = Manager.mad.degrees;
         Klik(c.navn);
         Assert.Equal(c.thankingLines, Find<Speech>("Tale").lines);
         Assert.Null(c.madValg);
-        Assert.Equal(Mathf.RoundToInt((1 - (mad.maxTemp - mad.perfectTemp) / grader) * 20), Manager.score);
+        int point = Mathf.RoundToInt(20 * (1 - Math.Abs(fraPerfekt)));
+        Assert.InRange(Manager.score, point - 2, point + 2);
         TalFærdig();
         Assert.Equal("kunde", c.GetComponent<SpriteRenderer>().sprite.name);
     }

@@ -132,11 +132,11 @@ public class MouseObject : MonoBehaviour
                 Manager.orderNumber -= 1;
                 if (Manager.mad.degrees > Manager.mad.perfectTemp && Manager.mad.degrees > 0)
                 {
-                    Manager.score += Mathf.RoundToInt((1-((Manager.mad.maxTemp - Manager.mad.perfectTemp) / Manager.mad.degrees))*20);
+                    Manager.score += Mathf.RoundToInt((1-((Manager.mad.degrees - Manager.mad.perfectTemp) / (Manager.mad.maxTemp - Manager.mad.perfectTemp)))*20);
                 }
                 else if (Manager.mad.degrees < Manager.mad.perfectTemp && Manager.mad.degrees > 0)
                 {
-                    Manager.score += Mathf.RoundToInt(((Manager.mad.perfectTemp - Manager.mad.rawMaxTemp) / Manager.mad.degrees) * 20);
+                    Manager.score += Mathf.RoundToInt(((Manager.mad.degrees - Manager.mad.rawMaxTemp) / (Manager.mad.perfectTemp - Manager.mad.rawMaxTemp)) * 20);
                 }
                 else if (Manager.mad.degrees <= 0)
                 {
