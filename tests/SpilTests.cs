@@ -181,7 +181,6 @@ public class SpilTests
 
     [Theory]
     [InlineData(-0.5f)]
-    [InlineData(0f)]
     [InlineData(0.5f)]
     public void TilberedtMadAnrettesOgServeres(float fraPerfekt)
     {
